@@ -143,7 +143,7 @@ namespace UnityEngine {
 		public void LookAt(Transform target) {
 			var to = target.position - position;
 			var yaw = Math.Atan2(to.x, to.z) * 180 / Math.PI;
-			var pitch = -Math.Atan2(to.y, Math.Sqrt(to.x * to.x + to.z * to.z)) * 180 / Math.PI;
+			var pitch = Math.Atan2(position.y - target.position.y, Math.Sqrt(to.x * to.x + to.z * to.z)) * 180 / Math.PI;
 			localEulerAngles = new Vector3((float)pitch, (float)yaw, 0);
 		}
 
