@@ -17,10 +17,7 @@ while ((line = Console.ReadLine()) != null) {
 	try {
 		switch (words[0]) {
 			case "": continue;
-			case "wait":
-				for (int i = 0; i < Math.Round(double.Parse(words[1]) * 30); i++)
-					Application.RunFrame(1f / 30);
-				break;
+			case "wait": Scenes.Wait(double.Parse(words[1])); break;
 			case "key": Application.RunFrame(1f / 30, Enum.Parse<KeyCode>(words[1])); break;
 			case "hit": Car().SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(name) }); break;
 			case "enter": Car().SendMessage("OnTriggerEnter", new Collider { gameObject = GameObject.Find(name) }); break;
@@ -70,6 +67,12 @@ public static class Scenes {
 			case 2: MenuScene(); break;
 			case 4: LevelFailedScene(); break;
 		}
+	}
+
+	/// <summary>Seconds of frames, 30 a second.</summary>
+	public static void Wait(double seconds) {
+		for (int i = 0; i < Math.Round(seconds * 30); i++)
+			Application.RunFrame(1f / 30);
 	}
 
 	static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, bool active = true) {

@@ -89,19 +89,19 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoke, started;
-		readonly List<KeyValuePair<IEnumerator, double>> routines = new List<KeyValuePair<IEnumerator, double>>();
+		readonly List<(IEnumerator routine, double until)> routines = new List<(IEnumerator, double)>();
 
 		/// <summary>Runs the routine up to its first yield; the frame resumes it once its wait is over.</summary>
 		public void StartCoroutine(IEnumerator routine) {
 			if (routine.MoveNext())
-				routines.Add(new KeyValuePair<IEnumerator, double>(routine, Time.now + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+				routines.Add((routine, Time.now + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
 		}
 
 		internal void Resume() {
-			foreach (var routine in routines.ToList())
-				if (!destroyed && Time.now >= routine.Value - 1e-4) {
-					routines.Remove(routine);
-					StartCoroutine(routine.Key);
+			foreach (var waiting in routines.ToList())
+				if (!destroyed && Time.now >= waiting.until - 1e-4) {
+					routines.Remove(waiting);
+					StartCoroutine(waiting.routine);
 				}
 		}
 

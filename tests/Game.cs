@@ -17,14 +17,16 @@ public abstract class Game {
 		PlayerPrefs.DeleteAll();
 		Console.SetOut(output);
 		Application.BuildScene = Scenes.Build;
+		// Loading must put time back to normal speed.
 		Time.timeScale = 0.5f;
 		Application.LoadLevel(0);
 		Application.RunFrame(0);
 	}
 
-	protected static void Wait(double seconds) {
-		for (int i = 0; i < Math.Round(seconds * 30); i++)
-			Application.RunFrame(1f / 30);
+	protected static void Wait(double seconds) => Scenes.Wait(seconds);
+
+	protected static void Hit(GameLogic race, string name) {
+		race.currentCar.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(name) });
 	}
 
 	protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();

@@ -105,7 +105,7 @@ public class JobTests : Game {
 	[Fact]
 	public void ReachingTheEndingPointCompletesTheLevelThreeSecondsLater() {
 		var race = Race();
-		race.currentCar.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find("Ending Point") });
+		Hit(race, "Ending Point");
 		Assert.Equal(0f, Controller(race).motorInput);
 		Wait(2.9);
 		Assert.Equal(1, Application.loadedLevel);

@@ -7,10 +7,6 @@ using Xunit;
 /// </summary>
 public class RuleTests : Game {
 
-	static void Hit(GameLogic race, string name) {
-		race.currentCar.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(name) });
-	}
-
 	[Theory]
 	[InlineData("road segment A", 0, 1)]
 	[InlineData("block A", 0, 1)]
