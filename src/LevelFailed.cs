@@ -18,8 +18,7 @@ public class LevelFailed : MonoBehaviour {
 		// The stored time is a float; it is rounded to whole units for display, e.g. 42.6 shows as
 		// 43.
 		timeSpentText.text = "" + Mathf.RoundToInt(PlayerPrefs.GetFloat ("timeSpentInGame"));
-		int cash = PlayerPrefs.GetInt ("CurrentCash");
-		currentBucksText.text = "" + cash;
+		currentBucksText.text = "" + PlayerPrefs.GetInt ("CurrentCash");
 		GameObject.Find ("CrossPromotion").GetComponent<CrossPromotion> ().showCPInterstatial ();
 		GameObject.Find ("AdsInappManager").GetComponent<AdsInappManager> ().showVideoAd ();
 	}
