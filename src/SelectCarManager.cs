@@ -124,10 +124,11 @@ public class SelectCarManager : MonoBehaviour {
 		}
 
 		else {
+			int current = PlayerPrefs.GetInt ("CurrentCash");
 			int toReduce = PlayerPrefs.GetInt ("Car"+(count+1)+"Price");
 			// Buying needs cash at least equal to the price; an equal amount is enough and leaves
 			// zero.
-			if (PlayerPrefs.GetInt ("CurrentCash") >= toReduce) {
+			if (current >= toReduce) {
 				GameObject.Find ("GlobalGameObject").GetComponent<GlobalGameObject> ().removeBucks (toReduce);
 				PlayerPrefs.SetInt("car" + (count+1) + "Locked", 0);
 				PlayerPrefs.Save ();
